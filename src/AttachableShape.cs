@@ -61,6 +61,8 @@ public class AttachableShape : MonoBehaviour
 		if(beingDragged && ring != null) {
 			Direction colDir = ring.AttachObjectToNearestRing(this.transform);
 			shapeOnRing.direction = colDir;
+			// The sphere hands its direction to the command it runs.
+			elemental.direction = colDir;
 			elemental.scaleFactor = scaleFactor;
 		}
 	}

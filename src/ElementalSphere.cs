@@ -255,7 +255,8 @@ public class ElementalSphere : MonoBehavclops
 
         // The command is rebuilt on each start, so it matches the current element and shape.
         command = Singleton<ElementalCommandFactory>.Instance.CommandForElement(Element, Shape);
-        if (command.clip != null)
+        // Void and Null have no command.
+        if (command != null && command.clip != null)
         {
             audio.PlayOneShot(command.clip);
         }

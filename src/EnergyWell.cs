@@ -26,7 +26,7 @@ public class EnergyWell : MonoBehavclops
         set
         {
             _element = value;
-            
+            LayoutForElement();
         }
     }
 
