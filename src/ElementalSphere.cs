@@ -241,6 +241,14 @@ public class ElementalSphere : MonoBehavclops
             // A second tap stops triggering and makes the sphere triggerable again.
             _isTriggering = false;
             _isTriggerable = true;
+            // The shrinking copy goes and the shape takes its element's colour again, so a
+            // restart starts from the same look as the first start.
+            if (shrinkTarget != null)
+            {
+                Destroy(shrinkTarget.gameObject);
+                shrinkTarget = null;
+                RefreshMaterial(ActiveShape.renderer);
+            }
         }
         
     }

@@ -111,6 +111,11 @@ public class SphereTests : SceneTest
         Run("wait 1");
         Assert.Equal(-1, Ship.transform.position.x, 3);
         Assert.True(sphere.IsTriggerable);
+        // Stopping drops the copy and gives the shape its material back; a restart makes one copy.
+        Assert.DoesNotContain(Object.FindObjectsOfType<Renderer>(), r => r.gameObject.name == "Torus(Clone)");
+        Assert.Same(Singleton<ElementalMaterials>.Instance.mercuryMaterial, sphere.torus.renderer.sharedMaterial);
+        Tap(sphere.transform.position);
+        Assert.Single(Object.FindObjectsOfType<Renderer>(), r => r.gameObject.name == "Torus(Clone)");
     }
 
     [Fact]
