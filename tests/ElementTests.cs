@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 9: the element rules.
+/// The element rules.
 /// </summary>
 public class ElementTests : SceneTest
 {

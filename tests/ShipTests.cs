@@ -4,7 +4,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 6 to 8 and 10: the commands on the ship, its weapon, death and restart, the screen's edges.
+/// The commands on the ship, its weapon, death and restart, the screen's edges.
 /// </summary>
 public class ShipTests : SceneTest
 {

@@ -6,7 +6,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 1 to 5: wells, shapes, dragging, rings and triggering.
+/// Wells, shapes, dragging, rings and triggering.
 /// </summary>
 public class SphereTests : SceneTest
 {
