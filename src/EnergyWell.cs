@@ -57,8 +57,7 @@ public class EnergyWell : MonoBehavclops
     //==========================================================================
     public void Awake()
     {
-        // Start scale and position are recorded once so energy layout is always relative to them.
-        _startScale = Cached<Transform>().localScale;
+        // The start position is recorded once so energy layout is always relative to it.
         _startPos = Cached<Transform>().localPosition;
         
     }
@@ -82,9 +81,6 @@ public class EnergyWell : MonoBehavclops
     /// </summary>
     void LayoutForEnergy()
     {
-        Vector3 scale = _startScale;
-        // The scale is computed but never assigned; only position changes.
-        scale.y *= _energy;
         Vector3 pos = _startPos;
 
         // An empty well sinks by 90% of the sprite's height.
@@ -145,7 +141,7 @@ public class EnergyWell : MonoBehavclops
     // FIELDS
     //==========================================================================
     bool _isHoldingTap;
-    Vector3 _startScale, _startPos;
+    Vector3 _startPos;
     Element _element = Element.Void;
     float _energy;
 }
