@@ -201,18 +201,13 @@ public class ElementalSphere : MonoBehavclops
 
     void RefreshMaterial(Renderer renderer)
     {
-        // With this always true, the plain color is used only when no material exists for the
-        // element.
-        bool useFancyMaterial = true;
-        if (useFancyMaterial)
+        if (Element.Material != null)
         {
-            if (Element.Material != null)
-            {
-                // Assigning the material instance replaces any colour set earlier.
-                renderer.material = Element.Material;
-                return;
-            }
+            // Assigning the material instance replaces any colour set earlier.
+            renderer.material = Element.Material;
+            return;
         }
+        // The plain color is used only when no material exists for the element.
         renderer.material.color = Element.Color;
     }
 
