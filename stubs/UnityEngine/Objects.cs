@@ -95,9 +95,9 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component
         {
             T component = (T)Add(typeof(T));
-            if (!Engine.loading && activeInHierarchy && component is MonoBehaviour)
+            if (!Engine.loading && activeInHierarchy && component is MonoBehaviour behaviour)
             {
-                Engine.Enable((MonoBehaviour)(object)component, true);
+                Engine.Enable(behaviour, true);
             }
             return component;
         }
